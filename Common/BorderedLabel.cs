@@ -16,7 +16,6 @@ namespace MultiDiePlugin.Common
             BorderBrush = Brushes.Black;
             BorderThickness = new Thickness(1);
             Background = Brushes.White;
-            Padding = new Thickness(2);
             Child = _textBlock;
         }
 

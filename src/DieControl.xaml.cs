@@ -48,7 +48,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
         /// <summary>
         /// Keeps wether or not to show label() as description.
         /// </summary>
-        private bool _userLabelForDescription = false;
+        private bool _useLabelForDescription = false;
 
         #endregion Private
 
@@ -296,10 +296,10 @@ namespace MultiDiePlugin.BRILETOR_ST1
 
         public bool UseLabelForDescription
         {
-            get { return _userLabelForDescription; }
+            get { return _useLabelForDescription; }
             set
             {
-                _userLabelForDescription = value;
+                _useLabelForDescription = value;
 
                 // Input is made into two cases:
                 this.textBlockDescriptionContainer.Visibility = value ? Visibility.Collapsed : Visibility.Visible;

@@ -23,7 +23,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
 
         // 각 부분을 리스트로 보관한다. 
         private static List<int> _dieMapping = new List<int>() { 2, 5, 6, 9 };
-        private double _dieRadius = 100.0;
+        private double _dieDiameter = 100.0;
         private bool _useLabelForDescription;
 
         #region MultiDieDll members
@@ -86,8 +86,8 @@ namespace MultiDiePlugin.BRILETOR_ST1
         {
             // The field holds the diameter, so the value is stored doubled and halved on read.
             // Setting 50 stores 100 and reads back 50.
-            get { return _dieRadius / 2; } // 지름의 1/2
-            set { _dieRadius = value * 2; } // 지름의 1/2
+            get { return _dieDiameter / 2; } // 지름의 1/2
+            set { _dieDiameter = value * 2; } // 지름의 1/2
         }
 
         public IDieUnit this[int dieNumber]
@@ -197,12 +197,12 @@ namespace MultiDiePlugin.BRILETOR_ST1
                 // to bDie4.
                 dieControl.DieId = _dieMapping[die - 1] + 100; // RM based ID. _dieMapping = get RM id 2, 5, 6, 9. DieControl will have 102, 105, 106, 109
                 dieControl.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown; // 이벤트 핸들러 붙임
-                dieControl.DieColorKeyChanged += this.DieColorKeyChanged;
-                dieControl.DieDescriptionChanged += this.mDieDescriptionChanged;
+                dieControl.DieColorKeyChanged += this.Die_ColorKeyChanged;
+                dieControl.DieDescriptionChanged += this.Die_DescriptionChanged;
             }
 
             // Legend is created after the loop. No color key can be set before this point, because
-            // DieColorKeyChanged reads Legend.
+            // Die_ColorKeyChanged reads Legend.
             Legend = new Legend();
         }
 
@@ -222,7 +222,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
         }
 
         #region Private Helpers
-        private void DieColorKeyChanged(string oldKey, string newKey, DieControl dieCtrl)
+        private void Die_ColorKeyChanged(string oldKey, string newKey, DieControl dieCtrl)
         {
             // Keeps a per-key count of dies using it. A key is removed when its last user changes
             // away, so the dictionary never holds a zero count.
@@ -290,7 +290,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
             }
         }
 
-        private void mDieDescriptionChanged(string newText, IDieUnit dieCntrl)
+        private void Die_DescriptionChanged(string newText, IDieUnit dieCntrl)
         {
             // Bubbling up the event chain
             if (this.DieDescriptionChanged != null)
@@ -306,10 +306,10 @@ namespace MultiDiePlugin.BRILETOR_ST1
 
         private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            AjustMultiDieSize(e.NewSize);
+            AdjustMultiDieSize(e.NewSize);
         }
 
-        private void AjustMultiDieSize(Size newSize)
+        private void AdjustMultiDieSize(Size newSize)
         {
             double scale = Math.Min(newSize.Height, newSize.Width); // get smaller one.
             // Uses the smaller side so the square layout fits uniformly. A 300x400 area gives a

@@ -97,8 +97,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
                 // Die numbers carry a hundreds prefix, so 105 and 5 both resolve through the last
                 // two digits, 5. The position in _dieMapping plus one gives the control number, so
                 // 5 maps to bDie2.
-                var xx = dieNumber % 100;
-                int index = _dieMapping.IndexOf(xx);
+                int index = _dieMapping.IndexOf(dieNumber % 100);
 
                 if (index == -1) return null; // -1 = No found
 
@@ -107,8 +106,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
                 // Guards against a mapping entry beyond the current DieCount; returns null instead
                 // of looking up a control that doesn't exist.
                 if (index < 1 || index > DieCount) return null;
-                var die = GetDieById(index);
-                return die;
+                return GetDieById(index);
             }
         }
 
@@ -260,9 +258,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
             }
             // A key missing from the legend still highlights the die, in yellow, so an unlisted
             // key stays visible.
-            Color clr = (Color)(Legend.LegendPair.ContainsKey(newKey) ? Legend.LegendPair[newKey] : Colors.Yellow);
-
-            dieCtrl.HighlightColor = clr;
+            dieCtrl.HighlightColor = Legend.LegendPair.ContainsKey(newKey) ? Legend.LegendPair[newKey] : Colors.Yellow;
         }
 
         #endregion
@@ -351,9 +347,7 @@ namespace MultiDiePlugin.BRILETOR_ST1
         {
             // Only ids in the 100s range are checked. Other ids are left for other tools and never
             // reported, so 103 is invalid while 203 is not.
-            IList<int> invalidIds = ids.Where(id => (id / 100 == 1) && !_dieMapping.Contains(id % 100)).ToList();
-
-            return invalidIds;
+            return ids.Where(id => (id / 100 == 1) && !_dieMapping.Contains(id % 100)).ToList();
         }
 
         #endregion IMultiDie interface implementation
